@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class BonusSound : MonoBehaviour {
+
+    void Start() {
+        if (OptionControl.SoundOn) {
+            base.audio.Play();
+        }
+    }
+
+    void Update() {
+
+    }
+}
