@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Text.RegularExpressions;
 
 public class SceneConfig : MonoBehaviour {
+    public enum MODE { STAGE = 1, CHALLENGE = 2 };
+
     public static GameObject monsterLabel{ get; set; }
 	public static GameObject metalLabel{ get; set; }
     public static GameObject lifeLabel{ get; set; }
