@@ -30,12 +30,18 @@ public static class Commands
 		case "show": Show(output); break;
 		case "objects":
 			foreach (GameObject g in Engine.Objects)
-				output.WriteLine(g.name + " " + g.transform.position);
+				output.WriteLine(g.name + " " + g.transform.position + Angle(g));
 			break;
 		case "seed": UnityEngine.Random.seed = int.Parse(w[1]); break;
 		case "quit": Engine.Quit(); break;
 		default: output.WriteLine("? unknown command " + w[0]); break;
 		}
+	}
+
+	static string Angle(GameObject g)
+	{
+		float a = g.transform.rotation.eulerAngles.z;
+		return a < 0.05f || a > 359.95f ? "" : " angle " + a.ToString("F0", CultureInfo.InvariantCulture);
 	}
 
 	public static void Tap(float x, float y)
@@ -65,7 +71,7 @@ public static class Commands
 			UIPanel panel = g.GetComponent<UIPanel>();
 			if (panel != null) output.WriteLine("panel " + g.name + ": " + (panel.shown ? "shown" : "hidden"));
 			PackedSprite sprite = g.GetComponent<PackedSprite>();
-			if (sprite != null) output.WriteLine("sprite " + g.name + ": " + sprite.currentAnim);
+			if (sprite != null) output.WriteLine("sprite " + g.name + ": " + sprite.currentAnim + (g.renderer != null && !g.renderer.enabled ? " (hidden)" : ""));
 		}
 		output.WriteLine("timeScale: " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
 	}
