@@ -41,8 +41,7 @@ public class EnemyMovement : MonoBehaviour {
 		}
  
 		_posArr = iTweenPath.GetPath(_pathType);
-		// Arrival is judged against this last point; it is not refreshed when a new random path is
-		// picked.
+		// Arrival is judged against the current path's last point.
 		_lastPos = _posArr[_posArr.Length - 1];
  
 		iTween.MoveTo(gameObject, iTween.Hash("path", _posArr, "time", _enemySpeed));
@@ -57,6 +56,7 @@ public class EnemyMovement : MonoBehaviour {
 			_path = (int)Random.Range(1.0f, 5.0f);
 			_pathType = "MyPath" + _path.ToString();	// mypath1 ~ mypath4
 			_posArr = iTweenPath.GetPath(_pathType);
+			_lastPos = _posArr[_posArr.Length - 1];
 			// y = 50 places the enemy before the new path starts; MoveTo then carries it onto the
 			// path.
 			gameObject.transform.position = new Vector3(gameObject.transform.position.x, 50.0f, gameObject.transform.position.z);

@@ -673,9 +673,8 @@ public class GameController : MonoBehaviour
 		if ( Time.time > lastTime + delayTime) {
 			if ( idxLevel < EnemyManager.colMax) {
 				if ( EnemyManager.currRow <= 0) {
-					// Reads Count of the wave just finished, so wave 0 plays twice and the last
-					// wave never plays.
-					EnemyManager.currRow 	= EnemyManager.Count[idxLevel++];
+					// Loads the next wave's count; past the last wave nothing more spawns.
+					EnemyManager.currRow 	= ++idxLevel < EnemyManager.colMax ? EnemyManager.Count[idxLevel] : 0;
 				} else {
 					OnCreateEnemy( EnemyManager.Type[idxLevel]);
 					EnemyManager.currRow--;
