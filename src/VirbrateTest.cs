@@ -13,6 +13,7 @@ public class VirbrateTest : MonoBehaviour {
 
     void OnGUI() {
         if( GUI.Button( new Rect( 0, 10, 100, 32 ), "Vibrate" )) {
+            iPhoneUtils.Vibrate();
         }
     }
 }
