@@ -74,5 +74,6 @@ public static class Commands
 			if (sprite != null) output.WriteLine("sprite " + g.name + ": " + sprite.currentAnim + (g.renderer != null && !g.renderer.enabled ? " (hidden)" : ""));
 		}
 		output.WriteLine("timeScale: " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
+		output.WriteLine("vibrations: " + iPhoneUtils.vibrations);
 	}
 }
