@@ -93,8 +93,9 @@ namespace UnityEngine
 		/// <summary>OnApplicationQuit to every behaviour, before the host ends.</summary>
 		public static void Quit()
 		{
-			foreach (MonoBehaviour mb in Live()) Call(mb, "OnApplicationQuit");
+			if (quitRequested) return;
 			quitRequested = true;
+			foreach (MonoBehaviour mb in Live()) Call(mb, "OnApplicationQuit");
 		}
 
 		public static void Wait(float seconds)

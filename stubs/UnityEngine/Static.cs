@@ -37,7 +37,7 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static bool CanStreamedLevelBeLoaded(string name) { return Engine.scenes.ContainsKey(name); }
 		public static float GetStreamProgressForLevel(string name) { return CanStreamedLevelBeLoaded(name) ? 1f : 0f; }
-		public static void Quit() { Engine.quitRequested = true; }
+		public static void Quit() { Engine.Quit(); }
 	}
 
 	/// <summary>Kept in a plain text file, one "key&lt;TAB&gt;value" a line.</summary>
