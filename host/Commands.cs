@@ -1,5 +1,6 @@
 // The typed commands that stand for the player's taps and the system's events.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -67,6 +68,7 @@ public static class Commands
 			PackedSprite sprite = g.GetComponent<PackedSprite>();
 			if (sprite != null) output.WriteLine("sprite " + g.name + ": " + sprite.currentAnim);
 		}
+		foreach (KeyValuePair<Rect, string> button in GUI.buttons) output.WriteLine("button: " + button.Value);
 		output.WriteLine("timeScale: " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
 	}
 }
