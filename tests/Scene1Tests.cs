@@ -26,6 +26,15 @@ public class Scene1Tests : HostTest
 		return e;
 	}
 
+	/// <summary>Two taps on a held enemy, the shot delay apart: a kill for kind 0.</summary>
+	void ShootTwice(GameObject enemy)
+	{
+		for (int i = 0; i < 2; i++) {
+			TapWorld(enemy.transform.position);
+			Run("wait 0.5");
+		}
+	}
+
 	static string Text(string name) { return Find<SpriteText>(name).Text; }
 	static UIStateToggleBtn Toggle(string name) { return Find<UIStateToggleBtn>(name); }
 
@@ -123,10 +132,7 @@ public class Scene1Tests : HostTest
 		Run("wait 1");
 		Assert.Equal("HP2Anim", tough.transform.Find("hpenemy").GetComponent<PackedSprite>().currentAnim);
 
-		TapWorld(weak.transform.position);
-		Run("wait 0.5");
-		TapWorld(weak.transform.position);
-		Run("wait 0.5");
+		ShootTwice(weak);
 		Assert.True(weak == null);
 		Assert.Equal(53, ScoringCalc.Monster);
 		Assert.Equal("00100", Text("scoreCount"));
@@ -134,6 +140,7 @@ public class Scene1Tests : HostTest
 		Assert.Equal("Score100", Find<PackedSprite>("score(Clone)").currentAnim);
 		Assert.NotNull(GameObject.Find("explore(Clone)"));
 		Assert.Equal(1, iPhoneUtils.vibrations);
+		Assert.NotEmpty(AudioSource.clipsPlayedAt);
 	}
 
 	[Fact]
@@ -236,10 +243,8 @@ public class Scene1Tests : HostTest
 		ScoringCalc.Monster = 1;
 		GameObject weak = Enemy(0, new Vector3(-5, 2, 0));
 		Run("wait 0.1");
-		TapWorld(weak.transform.position);
+		ShootTwice(weak);
 		Run("wait 0.5");
-		TapWorld(weak.transform.position);
-		Run("wait 1");
 		Assert.True(Find<UIPanel>("ResultPanel").shown);
 		Assert.True(GameObject.Find("YouWinLabel").renderer.enabled);
 		Assert.False(GameObject.Find("YouLostLabel").renderer.enabled);

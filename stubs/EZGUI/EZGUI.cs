@@ -21,7 +21,7 @@ public class UIManager : MonoBehaviour
 	public delegate void PointerInfoDelegate(POINTER_INFO ptr);
 
 	/// <summary>Farthest a pointer may move, in pixels, between press and release for a TAP.</summary>
-	public float dragThreshold = 8f;
+	const float DragThreshold = 8f;
 
 	readonly List<PointerInfoDelegate> _listeners = new List<PointerInfoDelegate>();
 	Vector3 _pressPos;
@@ -40,7 +40,7 @@ public class UIManager : MonoBehaviour
 			ptr.evt = POINTER_INFO.INPUT_EVENT.PRESS;
 			_pressPos = pos;
 		} else if (Input.GetMouseButtonUp(0)) {
-			ptr.evt = Vector3.Distance(pos, _pressPos) <= dragThreshold ? POINTER_INFO.INPUT_EVENT.TAP : POINTER_INFO.INPUT_EVENT.RELEASE;
+			ptr.evt = Vector3.Distance(pos, _pressPos) <= DragThreshold ? POINTER_INFO.INPUT_EVENT.TAP : POINTER_INFO.INPUT_EVENT.RELEASE;
 		} else if (Input.GetMouseButton(0) && pos != _lastPos) {
 			ptr.evt = POINTER_INFO.INPUT_EVENT.DRAG;
 		} else {

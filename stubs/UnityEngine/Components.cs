@@ -110,7 +110,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger = true;
 		internal virtual Vector3 Extents { get { return Vector3.zero; } }
 
 		internal bool Contains(Vector3 p)

@@ -37,8 +37,7 @@ namespace UnityEngine
 
 		/// <summary>Where PlayerPrefs are kept.</summary>
 		public static string PrefsPath = "playerprefs.txt";
-		public static int frameCount { get; private set; }
-		public static float unscaledTime { get; private set; }
+		static int frameCount;
 		/// <summary>Exceptions thrown by scripts: logged and skipped, as the engine does.</summary>
 		public static readonly List<Exception> errors = new List<Exception>();
 		public static bool QuitRequested { get { return quitRequested; } }
@@ -56,7 +55,7 @@ namespace UnityEngine
 			Debug.lines.Clear(); GUI.buttons.Clear(); AudioSource.clipsPlayedAt.Clear();
 			iPhoneUtils.vibrations = 0;
 			Input.keys.Clear(); Input.held = Input.down = Input.up = false; Input.mousePosition = Vector3.zero;
-			Time.time = 0; Time.timeScale = 1f; fixedTime = 0; frameCount = 0; unscaledTime = 0;
+			Time.time = 0; Time.timeScale = 1f; fixedTime = 0; frameCount = 0;
 			pendingLevel = null; quitRequested = false;
 			PrefsPath = prefsPath;
 			PlayerPrefs.Forget();
@@ -107,7 +106,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frameCount++;
-			unscaledTime += FrameSeconds;
 			Time.time += Time.deltaTime;
 
 			foreach (MonoBehaviour mb in Live())

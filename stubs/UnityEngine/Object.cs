@@ -47,7 +47,6 @@ namespace UnityEngine
 		public int layer;
 		public override string name { get; set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -60,11 +59,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool active { get { return _active; } set { _active = value; } }
 		internal bool Live { get { return _active && !destroyed && !isPrefab; } }
-		public void SetActiveRecursively(bool state)
-		{
-			active = state;
-			foreach (Transform c in transform.children) c.gameObject.SetActiveRecursively(state);
-		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
@@ -129,11 +123,9 @@ namespace UnityEngine
 		public AudioSource audio { get { return go.audio; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Camera camera { get { return go.camera; } }
-		public Collider collider { get { return go.collider; } }
 
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 	}
 
 	public class Behaviour : Component

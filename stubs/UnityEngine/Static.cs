@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float deltaTime { get { return Engine.FrameSeconds * timeScale; } }
-		public static float fixedDeltaTime { get { return Engine.FrameSeconds; } }
 	}
 
 	public static class Screen
@@ -84,11 +83,10 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, LeftArrow, RightArrow, UpArrow, DownArrow, Space }
+	public enum KeyCode { LeftArrow, RightArrow, UpArrow, DownArrow }
 
 	public struct Touch
 	{
-		public Vector2 position;
 	}
 
 	public static class Input
@@ -150,15 +148,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, -1); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, int layerMask)
-		{
-			hit = new RaycastHit();
-			List<RaycastHit> all = RaycastAll(ray, layerMask);
-			if (all.Count == 0) return false;
-			hit = all[0];
-			return true;
-		}
 		/// <summary>Every collider under the ray's x/y, nearest first.</summary>
 		public static List<RaycastHit> RaycastAll(Ray ray, int layerMask)
 		{
