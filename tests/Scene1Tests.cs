@@ -310,9 +310,15 @@ public class Scene1Tests : HostTest
 		Assert.Null(GameObject.Find("NextButton"));
 		Assert.Equal(new Vector3(0, -3, 0), GameObject.Find("MenuButton").transform.position);
 
+		ButtonEventManager events = GameObject.Find("GameMain").GetComponent<ButtonEventManager>();
+		ScoringCalc.CurrScore = 300;
+		Engine.Call(events, "OnGameNext");
+		Assert.Equal("300", DataModeler.LoadCurrChallengeScore().score);
+		Assert.InRange(int.Parse(DataModeler.LoadCurrChallengeScore().level), 1, ScoringCalc.LevelMax - 1);
+
 		GameController.nGameMode = (int)SceneConfig.MODE.STAGE;
 		ScoringCalc.CurrLevel = ScoringCalc.LevelMax;
-		Engine.Call(GameObject.Find("GameMain").GetComponent<ButtonEventManager>(), "OnGameNext");
+		Engine.Call(events, "OnGameNext");
 		Assert.Equal("1", DataModeler.LoadCurrStageScore().level);
 	}
 }
