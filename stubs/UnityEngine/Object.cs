@@ -45,7 +45,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public int layer;
-		public override string name { get; set; }
 
 		public GameObject(string name)
 		{
