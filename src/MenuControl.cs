@@ -97,6 +97,9 @@ public class MenuControl : MonoBehaviour {
 
 		gameMode.mode = "2";	//1:STAGE, 2:CHALLENGE Mode
 
+		if ( !DataModeler.IsSecureData()) {
+			DataModeler.InitalizeGameData();
+		}
 		DataModeler.SaveGameMode(gameMode);
 		
 		// The int overload excludes the upper bound, so the challenge level is 1 to 9.

@@ -27,6 +27,10 @@ public class MenuTests : HostTest
 		ScoreData challenge = DataModeler.LoadCurrChallengeScore();
 		Assert.Equal("0", challenge.idx);
 		Assert.InRange(int.Parse(challenge.level), 1, 9);
+		Run("press 0", "wait 3");
+		Assert.Equal("scene1", Application.loadedLevelName);
+		Assert.Equal(int.Parse(challenge.level), ScoringCalc.CurrLevel);
+		Assert.Contains(Engine.Objects, g => g.name.StartsWith("enemy"));
 	}
 
 	[Fact]
