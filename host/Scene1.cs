@@ -19,6 +19,15 @@ public static partial class Scenes
 		for (int i = 0; i < xy.Length; i += 2) path.nodes.Add(new Vector3(xy[i], xy[i + 1], 0));
 	}
 
+	/// <summary>A blank plate named "UIPanel", a name that ButtonEventManager counts as a control,
+	/// laid just in front of a control: a tap there meets the plate first and fires nothing, and still
+	/// clicks the control.</summary>
+	static void Plate(UIButton control)
+	{
+		Vector3 p = control.transform.position;
+		Child(control.gameObject, Box("UIPanel", p.x, p.y, 1.5f, 0.8f)).transform.position = new Vector3(p.x, p.y, -0.1f);
+	}
+
 	static void RegisterScene1Prefabs()
 	{
 		for (int i = 0; i < 3; i++) {
@@ -128,6 +137,7 @@ public static partial class Scenes
 			OptionControl options = main.AddComponent<OptionControl>();
 			ApplicationControl app = main.AddComponent<ApplicationControl>();
 			app.resumeBtn = Button("resume", 0, -1, app, "click");
+			Plate(app.resumeBtn);
 
 			for (int i = 0; i < 3; i++) Make("guide" + i, -12 + 3 * i, -8);
 			Make("Monster", -14, 9); Text("MonsterCount", -11, 9);
@@ -168,6 +178,7 @@ public static partial class Scenes
 			Child(optionPanel, options.vibObj.gameObject);
 			UIButton exit = Button("exit", 0, -5.5f, events, "OnClickExitButton");
 			exit.panelToDismiss = option;
+			Plate(exit);
 			Child(optionPanel, exit.gameObject);
 
 			Path("MyPath1", 16, 7, 0, 5, -8, 6, -10, 12);

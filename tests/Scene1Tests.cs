@@ -108,7 +108,8 @@ public class Scene1Tests : HostTest
 		Assert.NotNull(GameObject.Find("touch(Clone)"));
 		Assert.Equal(1079, ScoringCalc.Bullet);
 
-		Run("wait 0.5", "press upgrade1btn", "press player0");
+		Run("wait 0.5", "press upgrade1btn", "press player0", "press optionsbtn", "press sound", "press exit");
+		Run("wait 0.5", "pause", "press resume");
 		Assert.Equal(1079, ScoringCalc.Bullet);
 
 		Run("press shotmodebtn");
