@@ -8,6 +8,8 @@ public class Scene1Tests : HostTest
 	void StartRound(bool builtData = true)
 	{
 		if (builtData) DataModeler.InitalizeGameData();
+		// Stage mode, as the menu saves it; without it the mode of an earlier test's round would stay.
+		DataModeler.SaveGameMode(new GameMode { mode = "1" });
 		Run("seed 3", "scene scene1", "wait 0.4");
 	}
 
