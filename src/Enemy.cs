@@ -59,6 +59,7 @@ public class Enemy : Character
 		// find the path segment nearest to the enemy
 		float best = Mathf.Infinity;
 		int k = 0;
+		pathIndex = 0;
 		for (int i = 0; i < path.Length - 1; i++)
 		{
 			float d = Pathfinding.Mathfx.DistancePointSegmentStrict(path[i], path[i+1], tr.position);
@@ -67,7 +68,7 @@ public class Enemy : Character
 				k = 0;
 				best = d;
 				// Points at the far end of the segment nearest the enemy. A path with fewer than
-				// two points leaves pathIndex unchanged.
+				// two points is followed from its first point.
 				pathIndex = i + 1;
 			}
 			else if (k > 6)

@@ -25,7 +25,15 @@ public class LadderTests : HostTest
 		AssertNear(5, 4, "Enemy1", 1f);
 		AssertNear(5, 4, "Enemy2", 1f);
 
-		Run("key Right down", "wait 3", "key Right up", "wait 6");
+		// once at the player standing at the upper floor's end, they stay by it on its row
+		Run("key Right down", "wait 1.5", "key Right up", "wait 8");
+		for (int i = 0; i < 20; i++) {
+			Run("wait 0.2");
+			AssertNear(At("Player").x, 4, "Enemy1", 1.2f);
+			AssertNear(At("Player").x, 4, "Enemy2", 1.2f);
+		}
+
+		Run("key Right down", "wait 1.5", "key Right up", "wait 6");
 		AssertNear(12, 1, "Player", 0.01f);
 		AssertNear(12, 1, "Enemy1", 1f);
 		AssertNear(12, 1, "Enemy2", 1f);
