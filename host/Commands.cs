@@ -72,7 +72,10 @@ public static class Commands
 			UIPanel panel = g.GetComponent<UIPanel>();
 			if (panel != null) output.WriteLine("panel " + g.name + ": " + (panel.shown ? "shown" : "hidden"));
 			PackedSprite sprite = g.GetComponent<PackedSprite>();
-			if (sprite != null) output.WriteLine("sprite " + g.name + ": " + sprite.currentAnim + (g.renderer != null && !g.renderer.enabled ? " (hidden)" : ""));
+			if (sprite != null) output.WriteLine("sprite " + g.name + ": " + sprite.currentAnim);
+			if (g.renderer == null) continue;
+			if (!g.renderer.enabled) output.WriteLine("hidden " + g.name);
+			foreach (KeyValuePair<string, Vector2> offset in g.renderer.material.offsets) output.WriteLine("offset " + g.name + " " + offset.Key + ": " + offset.Value);
 		}
 		foreach (KeyValuePair<Rect, string> button in GUI.buttons) output.WriteLine("button: " + button.Value);
 		output.WriteLine("timeScale: " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
