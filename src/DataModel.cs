@@ -348,7 +348,7 @@ public class DataModeler:MonoBehaviour
         for( i=0; i<LEVEL_MAX; i++ ){
 
 			//0から5のランダムな値を算出して、現在の敵グループのインデックスを決定する。
-			int enemyGroupIdx = (int)UnityEngine.Random.Range( 0f, 5f );
+			int enemyGroupIdx = UnityEngine.Random.Range( 0, 6 );
 
             //レベルごとに別の配列を用意する
             enemyCount = new string[enemyGroup[0].Length];
@@ -374,7 +374,7 @@ public class DataModeler:MonoBehaviour
                                             playerPosX = "0.0f",//ひとつのマップを生成したら、デフォルト位置からX方向に移動させておく
                                             playerPosY = "0.0f",
                                             playerSeqTotal = "3",//プレイヤーグループ数の設定
-                                            enemySeqTotal = "41",//すべての敵グループの数を足したもの
+                                            enemySeqTotal = "55",//すべての敵グループの数を足したもの
                                             delayTime = (delayTimeBase * (LEVEL_MAX-i)).ToString(), 
                                             playerCount = playerCount, 
                                             playerType = playerType, 

@@ -8,6 +8,7 @@ public class SavedDataTests : HostTest
 	[Fact]
 	public void InitialisedDataIsSecureAndLoadsBackFromThePrefsFile()
 	{
+		Random.seed = 1;
 		DataModeler.InitalizeGameData();
 		Assert.True(DataModeler.IsSecureData());
 
@@ -19,6 +20,8 @@ public class SavedDataTests : HostTest
 		LevelData[] levels = DataModeler.LoadLevelData();
 		Assert.Equal(35, levels.Length);
 		Assert.Equal(7, levels[34].enemyCount.Length);
+		Assert.Contains(levels, l => l.enemyCount[0] == "7" && l.enemyCount[1] == "10");
+		Assert.All(levels, l => Assert.Equal(l.enemyCount.Sum(int.Parse).ToString(), l.enemySeqTotal));
 		Assert.Equal("35", DataModeler.LoadCurrStageScore().levelMax);
 		Assert.Equal("0", DataModeler.LoadChallengeScoreData().totalScore);
 		Assert.Equal("1", DataModeler.LoadOptions().sound);
