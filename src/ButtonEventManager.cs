@@ -212,14 +212,14 @@ public class ButtonEventManager : MonoBehaviour {
         else if (stateNum == 0)
         {
             Debug.Log("Play State !!!");
-            Time.timeScale = 1.0f;
+            Time.timeScale = _timeScale;
         }
     }
 
     public void OnGameSpeedChange()
     {
         Debug.Log("OnGameSpeedChange !!!");
-        // _timeScale mirrors the chosen speed so the exit button can restore it after an options
+        // _timeScale mirrors the chosen speed so the exit and play buttons can restore it after a
         // pause.
         int stateNum = GetStateNum("gamespeedbtn");
         if (stateNum == 1)
@@ -483,7 +483,8 @@ public class ButtonEventManager : MonoBehaviour {
         Debug.Log("OnClickMenuButton !!!");
 
         Time.timeScale = 1.0f;
-        SceneConfig.resultPanel.StartTransition(UIPanelManager.SHOW_MODE.BringInForward);
+        SceneConfig.resultPanel.StartTransition(UIPanelManager.SHOW_MODE.DismissForward);
+        OnGameMenu();
     }
     public void OnClickRetryButton()
     {

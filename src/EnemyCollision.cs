@@ -77,9 +77,9 @@ public class EnemyCollision : MonoBehaviour {
 			Debug.Log("missileasdasdasdasdasdasdda");
 		}
 		
-		// Every hit costs one life first, and the checks below add to it. Example: a bomb whose
-		// name yields index 2 costs 1 + 2 = 3, and a "MissileExplore" hit costs 1 + 7 = 8.
-		if (col.gameObject.tag == "Bomb" || col.gameObject.name == "MissileExplore") {
+		// Every hit on a living enemy costs one life first, and the checks below add to it. Example:
+		// a bomb whose name yields index 2 costs 1 + 2 = 3, and a "MissileExplore" hit costs 1 + 7 = 8.
+		if (_life > 0 && (col.gameObject.tag == "Bomb" || col.gameObject.name == "MissileExplore")) {
 			Debug.Log("[EnemyCollision:OnTriggerEnter] col.gameObject.tag = " + col.gameObject.tag);
 			_life--;
 

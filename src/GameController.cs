@@ -623,10 +623,10 @@ public class GameController : MonoBehaviour
 			// from level data
 			LevelData[] 	_allLevelData 	= DataModeler.LoadLevelData();
 		
-			// Indexes level data with currLevel, which is updated only after this block at the end
-			// of the method.
-			ScoringCalc.HealthPointMax 		= DataModeler.ConvStrToInt( _allLevelData[currLevel].healthPointMax);
-			ScoringCalc.HealthPoint 		= DataModeler.ConvStrToInt( _allLevelData[currLevel].healthPointMax);
+			// Indexes level data with the loaded level; currLevel is only updated at the end of the
+			// method.
+			ScoringCalc.HealthPointMax 		= DataModeler.ConvStrToInt( _allLevelData[ScoringCalc.CurrLevel].healthPointMax);
+			ScoringCalc.HealthPoint 		= DataModeler.ConvStrToInt( _allLevelData[ScoringCalc.CurrLevel].healthPointMax);
 		}
 		currLevel 							= ScoringCalc.CurrLevel;
 	}

@@ -27,9 +27,14 @@ public class MenuTests : HostTest
 		ScoreData challenge = DataModeler.LoadCurrChallengeScore();
 		Assert.Equal("0", challenge.idx);
 		Assert.InRange(int.Parse(challenge.level), 1, 9);
+		LevelData[] levels = DataModeler.LoadLevelData();
+		levels[int.Parse(challenge.level)].healthPointMax = "8";
+		DataModeler.SaveLevelData(levels);
+		GameController.currLevel = 0;
 		Run("press 0", "wait 3");
 		Assert.Equal("scene1", Application.loadedLevelName);
 		Assert.Equal(int.Parse(challenge.level), ScoringCalc.CurrLevel);
+		Assert.Equal(8, ScoringCalc.HealthPointMax);
 		Assert.Contains(Engine.Objects, g => g.name.StartsWith("enemy"));
 	}
 

@@ -144,6 +144,17 @@ public class Scene1Tests : HostTest
 		Assert.NotNull(GameObject.Find("explore(Clone)"));
 		Assert.Equal(1, iPhoneUtils.vibrations);
 		Assert.NotEmpty(AudioSource.clipsPlayedAt);
+
+		GameObject twice = Enemy(0, new Vector3(-5, 2, 0));
+		Run("wait 0.1");
+		for (int i = 0; i < 2; i++) {
+			GameObject bomb = (GameObject)Object.Instantiate(Resources.Load("Game/Player/Player2/bomb"), twice.transform.position, Quaternion.identity);
+			bomb.name = "bomb2";
+			bomb.GetComponent<BombMovement>().enabled = false;
+		}
+		Run("wait 0.1");
+		Assert.True(twice == null);
+		Assert.Equal(52, ScoringCalc.Monster);
 	}
 
 	[Fact]
@@ -323,5 +334,10 @@ public class Scene1Tests : HostTest
 		ScoringCalc.CurrLevel = ScoringCalc.LevelMax;
 		Engine.Call(events, "OnGameNext");
 		Assert.Equal("1", DataModeler.LoadCurrStageScore().level);
+
+		Engine.Call(events, "OnClickMenuButton");
+		Assert.False(Find<UIPanel>("ResultPanel").shown);
+		Run("wait 0.1");
+		Assert.Equal("menu", Application.loadedLevelName);
 	}
 }
