@@ -280,7 +280,7 @@ public class MyTouch_CS : MonoBehaviour {
 
 
 
-		if (GUI.Button(new Rect(10, 10, 50, 30), "Play") && (listWD.Count != 0)) {
+		if (GUI.Button(new Rect(10, 10, 50, 30), "Play") && (mylist.Count != 0)) {
 
 			btnMoveClicked = true;
 
@@ -327,7 +327,7 @@ public class MyTouch_CS : MonoBehaviour {
 
 		int i = 0;
 
-		for (int j = listWD.Count - 1; j > 0; j--) {
+		for (int j = listWD.Count - 1; j >= 0 && i < 300; j--) {
 
 			vec0 = listWD[j];
 

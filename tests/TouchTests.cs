@@ -28,6 +28,10 @@ public class TouchTests : HostTest
 		Near(2, 2, 0, Line()[0]);
 		Near(2, 0, 0, Line()[2]);
 		Near(2, 2, 1, Flag());
+
+		Run("down 240 160", "wait 7", "drag 304 160", "up 304 160");
+		Near(2, 0, 0, Line()[0]);
+		Assert.DoesNotContain(Debug.lines, l => l.StartsWith("LineRenderer.SetPosition"));
 	}
 
 	[Fact]
@@ -75,6 +79,8 @@ public class TouchTests : HostTest
 		Run("down 100 100", "drag 150 100", "up 150 100", "wait 0.1");
 		Assert.All(Line(), p => Near(0, 0, 0, p));
 		Near(4, 3, 0, Flag());
+		Run("down 240 160", "up 240 160", "tap 35 295", "wait 0.1");
+		Near(0, 0, 0, Player());
 	}
 
 	[Fact]

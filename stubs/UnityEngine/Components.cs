@@ -61,8 +61,12 @@ namespace UnityEngine
 		public float startWidth, endWidth;
 
 		public void SetVertexCount(int count) { System.Array.Resize(ref positions, count); }
-		/// <summary>An index past the vertex count is ignored, as the engine only logs it.</summary>
-		public void SetPosition(int index, Vector3 position) { if (index >= 0 && index < positions.Length) positions[index] = position; }
+		/// <summary>An index past the vertex count is only logged, as the engine does.</summary>
+		public void SetPosition(int index, Vector3 position)
+		{
+			if (index >= 0 && index < positions.Length) positions[index] = position;
+			else Debug.Log("LineRenderer.SetPosition: index " + index + " out of bounds");
+		}
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 	}
