@@ -4,7 +4,7 @@ public class BonusSound : MonoBehaviour {
 
     void Start() {
         if (OptionControl.SoundOn) {
-            base.audio.Play();
+            audio.Play();
         }
     }
 

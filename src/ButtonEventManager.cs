@@ -88,7 +88,7 @@ public class ButtonEventManager : MonoBehaviour {
     private int GetStateNum(string GameObjName)
     {
         GameObject obj = GameObject.Find(GameObjName);
-        UIStateToggleBtn state = ((UIStateToggleBtn)obj.GetComponent<UIStateToggleBtn>());
+        UIStateToggleBtn state = obj.GetComponent<UIStateToggleBtn>();
 
         return state.StateNum;
     }
@@ -173,9 +173,9 @@ public class ButtonEventManager : MonoBehaviour {
     {
         InitGameObjName();
         GameObject uiManager = GameObject.Find("UIManager");
-        UIManager pUI = (UIManager)uiManager.GetComponent<UIManager>();
+        UIManager pUI = uiManager.GetComponent<UIManager>();
         // Registers MyDelegate so every pointer event updates ClickedUI and mousePos.
-        pUI.AddMouseTouchPtrListener(new UIManager.PointerInfoDelegate(MyDelegate));
+        pUI.AddMouseTouchPtrListener(MyDelegate);
         _timeScale = 1;
 
         //plyaer data
@@ -196,7 +196,7 @@ public class ButtonEventManager : MonoBehaviour {
         CheckUpgradeAvailable();
         // Update reads the flag before stepping, so a START set by a button this frame is handled
         // next frame.
-        int resetTimerFlag = _resetTimerFlag; this.CheckResetTimer(resetTimerFlag);
+        CheckResetTimer(_resetTimerFlag);
     }
 
     #region UI Button Event
@@ -279,7 +279,7 @@ public class ButtonEventManager : MonoBehaviour {
         Debug.Log("OnGameItemUse !!!");
 
         GameObject obj = GameObject.Find("itembtn");
-        UIButton itemBtn = ((UIButton)obj.GetComponent<UIButton>());
+        UIButton itemBtn = obj.GetComponent<UIButton>();
         itemBtn.controlIsEnabled = false;
     }
 
@@ -349,7 +349,7 @@ public class ButtonEventManager : MonoBehaviour {
         if ((stateNum - 1) < 0)
         {
             GameObject obj = GameObject.Find("itembtn");
-            UIStateToggleBtn itemBtn = ((UIStateToggleBtn)obj.GetComponent<UIStateToggleBtn>());
+            UIStateToggleBtn itemBtn = obj.GetComponent<UIStateToggleBtn>();
             itemBtn.controlIsEnabled = false;
         }
 
@@ -421,7 +421,7 @@ public class ButtonEventManager : MonoBehaviour {
         Debug.Log("[ButtonEventManager:OnGameChallengeNext] CurrLevel=" + ScoringCalc.CurrLevel);
         // Float Random.Range includes the top, so LevelMax can come out and is then mapped to 1;
         // with LevelMax 1 the result is always 1.
-        ScoringCalc.CurrLevel = (int)Random.Range(1f, (float)ScoringCalc.LevelMax);
+        ScoringCalc.CurrLevel = (int)Random.Range(1f, ScoringCalc.LevelMax);
         if (ScoringCalc.CurrLevel >= ScoringCalc.LevelMax)
         {
             ScoringCalc.CurrLevel = 1;

@@ -301,7 +301,7 @@ public class GameController : MonoBehaviour
 	{
 		float _hp = 0f;
 		if ( ScoringCalc.HealthPointMax > 0) {
-			_hp = HPBAR_MAX * ((float)ScoringCalc.HealthPoint / (float)ScoringCalc.HealthPointMax);
+			_hp = HPBAR_MAX * ((float)ScoringCalc.HealthPoint / ScoringCalc.HealthPointMax);
 		} else {
 			_hp = 0f;
 		}

@@ -73,9 +73,7 @@ public class MyTouch_CS : MonoBehaviour {
 
 		
 
-		Transform gameTransform = gameObj.GetComponent<Transform>();
-
-		gameTransform = gameObj.transform;
+		Transform gameTransform = gameObj.transform;
 
 		for (int i = 0; i < 300; i++) {
 
@@ -109,9 +107,7 @@ public class MyTouch_CS : MonoBehaviour {
 
 
 
-		Transform gameTransform = gameObj.GetComponent<Transform>();
-
-		gameTransform = gameObj.transform;
+		Transform gameTransform = gameObj.transform;
 
 		for (int i = 0; i < 300; i++) {
 
@@ -127,9 +123,7 @@ public class MyTouch_CS : MonoBehaviour {
 
 	private void insertFlag() { // 목적지 설정
 
-		int size = 0;
-
-		size = listWD.Count;
+		int size = listWD.Count;
 
 
 

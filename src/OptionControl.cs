@@ -59,10 +59,7 @@ public class OptionControl : MonoBehaviour {
 	
 	// 설정에 변화가 생기면 Options 클래스의 전역변수를 바꿔준다.
 	private void OnCheckOptions() {
-		string sound = "";
-		string vib = "";
-		
-		sound = soundObj.StateName.ToString();
+		string sound = soundObj.StateName;
 		// Any state other than "off" counts as on.
 		if (sound == "off") {
 			SoundOn = false;
@@ -70,7 +67,7 @@ public class OptionControl : MonoBehaviour {
 			SoundOn = true;
 		}
 
-		vib = vibObj.StateName.ToString();
+		string vib = vibObj.StateName;
 		if (vib == "off") {
 			VibOn = false;
 		} else {
@@ -95,8 +92,7 @@ public class OptionControl : MonoBehaviour {
 	/// </summary>
 	private void SoundBtn()
 	{
-		string sound = "";		
-		sound = soundObj.StateName.ToString();
+		string sound = soundObj.StateName;
 		if (sound == "off")
 		{
 			Debug.Log("Sound OFF");
@@ -112,9 +108,7 @@ public class OptionControl : MonoBehaviour {
 	
 	private void VibrationBtn()
 	{
-		string vib = "";		
-		
-		vib = vibObj.StateName.ToString();
+		string vib = vibObj.StateName;
 		if (vib == "off") {
 			Debug.Log("Vibrator OFF");
 			VibOn = false;
