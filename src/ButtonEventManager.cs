@@ -443,12 +443,12 @@ public class ButtonEventManager : MonoBehaviour {
     {
         Debug.Log("[ButtonEventManager:OnGameNext]");
 
-		// Mode 2 is challenge; any other mode advances as a stage.
+		// Any mode other than challenge advances as a stage.
 		switch (GameController.nGameMode) {
-		case 1:
+		case (int)SceneConfig.MODE.STAGE:
 			OnGameStageNext ();
 			break;
-		case 2:
+		case (int)SceneConfig.MODE.CHALLENGE:
 			OnGameChallengeNext ();
 			break;
 		default:
